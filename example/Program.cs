@@ -32,7 +32,7 @@ public static class Escenas
             else if (p[0] == "frames") cuadros = int.Parse(p[1]);
             else if (p[0] == "call")
                 foreach (var c in Motor.escena.SelectMany(o => o.componentes.OfType<MonoBehaviour>()).ToList())
-                    c.GetType().GetMethod(p[1])?.Invoke(c, null);
+                    c.GetType().GetMethod(p[1], Type.EmptyTypes)?.Invoke(c, null);
             else if (palabra.Contains('=')) Input.ejes[p[0].Replace('_', ' ')] = float.Parse(p[1]);
             else if (Enum.TryParse(palabra, out KeyCode tecla)) Input.teclasAbajo.Add(tecla);
             else Console.WriteLine("No hay: " + palabra);
