@@ -21,7 +21,7 @@ public class IAEnemigo : MonoBehaviour
         // Chasing stops once the player is dead; the agent then keeps its last destination.
         if((agent!= null) && (GameObject.Find("Jugador").GetComponent<PlayerController>().jugadorVivo == true)){ // DIRIGIR ENEMIGO HACIA EL JUGADOR
             // The destination is refreshed every frame so the agent follows a moving target.
-            agent.SetDestination(target.position);; // Ajustar el punto de destino
+            agent.SetDestination(target.position); // Ajustar el punto de destino
             }
     }
 }

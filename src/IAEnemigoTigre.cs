@@ -21,7 +21,7 @@ public class IAEnemigoTigre : MonoBehaviour
         
         // A dead tiger also stops choosing new destinations.
         if ((agent!= null) && (GameObject.Find("Jugador").GetComponent<PlayerController>().jugadorVivo == true) && (tigreVivo == true)){ // DIRIGIR ENEMIGO HACIA EL JUGADOR
-            agent.SetDestination(target.position);; // Ajustar el punto de destino
+            agent.SetDestination(target.position); // Ajustar el punto de destino
             }
     }
     /// <summary>
