@@ -67,8 +67,7 @@ public class PlayerController : MonoBehaviour
            
             }
         }else{
-            IAEnemigoTigre script_temporal = GameObject.Find("Tiger_001").GetComponent<IAEnemigoTigre>();
-            if (script_temporal.tigreVivo == false){
+            if (GameObject.Find("Tiger_001").GetComponent<IAEnemigoTigre>().tigreVivo == false){
                 textoGanar.text = "GANASTE!, HAS ELIMINADO AL TIGRE";
                 Invoke("reintentar",5f);
             }
